@@ -253,6 +253,7 @@ public class NewStoreScript : MonoBehaviour {
 	int UpdateId;
 
 	public void ToGunShop(){
+		OnMachineGun();
 	}
 	
 	public void OnMachineGun(int id)

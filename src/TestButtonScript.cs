@@ -25,7 +25,7 @@ public class TestButtonScript : MonoBehaviour
 
     public void OnSubtractXP()
     {
-        
+        PreferenceManager.setLatestLevel(PreferenceManager.getLatestLevel() - 1);
     }
 
 
@@ -42,8 +42,8 @@ public class TestButtonScript : MonoBehaviour
     {
         ServerPreference.AddCash(10);
 
-        // Cash is refreshed through MainMenu, which must be active in the scene.
-        GameObject.FindObjectOfType<MainMenu>().reloadCash();
+        // Cash is refreshed through MainMenuManager, which must be active in the scene.
+        GameObject.FindObjectOfType<MainMenuManager>().reloadCash();
     }
 
     public void OnSubtractGold()
@@ -55,7 +55,7 @@ public class TestButtonScript : MonoBehaviour
     public void OnSubtractCash()
     {
         ServerPreference.AddCash(-10);
-        GameObject.FindObjectOfType<MainMenu>().reloadCash();
+        GameObject.FindObjectOfType<MainMenuManager>().reloadCash();
     }
 
 

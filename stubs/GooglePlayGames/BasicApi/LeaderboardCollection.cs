@@ -1,0 +1,8 @@
+// Stand-in for the GooglePlayGames plug-in: which players a leaderboard load covers.
+namespace GooglePlayGames.BasicApi
+{
+    public enum LeaderboardCollection
+    {
+        Public
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for the Unity engine: a point or size in 2D.
+namespace UnityEngine
+{
+    public struct Vector2
+    {
+        public float x, y;
+
+        public Vector2(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        public static Vector2 one
+        {
+            get { return new Vector2(1, 1); }
+        }
+
+        public static Vector2 operator *(Vector2 a, float d)
+        {
+            return new Vector2(a.x * d, a.y * d);
+        }
+    }
+}
