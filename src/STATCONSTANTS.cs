@@ -3,7 +3,7 @@
 /// </summary>
 public static class STATCONSTANTS
 {
-    public static readonly string[] GunNames = { "Hunter Bolt", "Ranger Semi Auto Rifle", "Golden Eagle", "Marksman Heavy Barrel Rifle", "Night Hawk" };
+    public static readonly string[] GunNames = { "Hunter Bolt", "Ranger Semi Auto Rifle", "Golden Eagle", "Marksman Heavy Barrel Long Range Rifle", "Night Hawk" };
     public static readonly int[] GunPrices = { 0, 150, 40, 900, 80 };
     public static readonly int[] gunPurchasePriceType = { 1, 1, 2, 1, 2 };
 
