@@ -4,6 +4,6 @@ namespace UnityEngine
     public class SpriteRenderer : Component
     {
         public Sprite sprite;
-        public Color color = Color.white;
+        public Color color = new Color(1, 1, 1, 1);
     }
 }
