@@ -1,6 +1,7 @@
 // The start: loads the menu, plays as a player would through the scripts' own handlers and prints
 // what the screens show. Unity's part (the frames, the scenes, the gameplay's outcome) is the host's.
 using System;
+using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
 
@@ -23,7 +24,8 @@ public static class Program
             "Energy " + levels.EnergyValue.text + ", cash " + levels.GoldValue.text, "Next arrow shown: " + levels.NextButton.enabled);
         levels.showBossUnlockRequirementMsg();
         levels.showEndlessUnlockRequirementMsg();
-        Print("Locked modes", "Boss: " + levels.bossOverlayText.text, "Endless: " + levels.EndlessOverlayText.text);
+        Print("Locked modes", "Boss: " + levels.bossOverlayText.text, "Endless: " + levels.EndlessOverlayText.text,
+            "Lock buttons shown: " + levels.BossLockedButton.activeSelf + ", " + levels.EndlessLockedButton.activeSelf);
         levels.onSpecialOffersClicked();
         Engine.Step();
         ShowOffer(levels);
@@ -36,15 +38,19 @@ public static class Program
         store.OnBuyGun();
         SingeltonBase<MainMenuManager>.Instance.OnBackButtonPressed();
 
+        levels.onNormalMissionsClicked();
         StartMission();
-        LevelWinFail results = PlayMission(3, 10, 25);
+        LevelWinFail results = PlayMission(3, 10, 25, false);
         results.OnNext();
         WaitForScene("Level1");
-        results = PlayMission(2, 8, 40);
+        results = PlayMission(2, 8, 40, false);
+        results.OnNext();
+        WaitForScene("Level2");
+        results = PlayMission(0, 6, 50, true);
         results.OnRetry();
-        WaitForScene("Level1");
-        results = PlayMission(4, 12, 30);
-        results.OnMainMenu();
+        WaitForScene("Level2");
+        results = PlayMission(4, 12, 30, false);
+        results.OnNext();
         WaitForScene("Menu");
         Engine.Run(1);
 
@@ -61,16 +67,27 @@ public static class Program
         Print("Energy refill", "Full: " + EnergyManager.IsEnergyFull());
         ShowMenu();
 
+        GunBuyStoreTutorial tutorial = UnityEngine.Object.FindObjectOfType<GunBuyStoreTutorial>();
+        Engine.Run(1);
+        ShowTutorial(tutorial);
         store = UnityEngine.Object.FindObjectOfType<NewStoreScript>();
-        SingeltonBase<MainMenuManager>.Instance.OnStoreButtonPressed();
+        store.ForceStore();
+        Engine.Run(1.5f);
+        ShowTutorial(tutorial);
+        store.onSniperButton(1);
         Engine.Run(1);
         ShowGun(store);
+        ShowTutorial(tutorial);
         store.OnBuyGun();
         Engine.Run(1);
         ShowGun(store);
+        ShowTutorial(tutorial);
         store.OnSelectGun();
         Engine.Run(1);
         Print("Equipped", "Selected gun: " + PreferenceManager.getSelectedGun());
+        ShowTutorial(tutorial);
+        store.GunBuyTutorialComplete();
+        ShowTutorial(tutorial);
 
         TestButtonScript testButtons = UnityEngine.Object.FindObjectOfType<TestButtonScript>();
         testButtons.OnAddGold();
@@ -82,7 +99,8 @@ public static class Program
         Engine.Step();
         levels.onSpecialOfferBuyClicked();
         Engine.Run(1);
-        Print("Offer bought", "Golden Eagle unlocked: " + Constants.getIsGunUnLocked(2), "Offer tab open: " + levels.DisabledButtons[3].GetComponent<UnityEngine.UI.Button>().interactable);
+        Print("Offer bought", "Golden Eagle unlocked: " + Constants.getIsGunUnLocked(2), "Offer tab open: " + levels.DisabledButtons[3].GetComponent<UnityEngine.UI.Button>().interactable,
+            "Reward guns shown: " + string.Join(", ", levels.RewardGuns.Where(gun => gun.activeSelf).Select(gun => gun.name)));
         ShowMenu();
 
         leaderBoard.OnShowLeaderBoard();
@@ -115,6 +133,12 @@ public static class Program
     static void ShowOffer(LevelWindowManager levels)
     {
         Print("Special offer", levels.SniperName.text, "Price " + levels.OriginalPriceText.text + " -> " + levels.DiscountedPriceText.text + " (" + levels.DiscountText.text + " off)", "Ends in " + levels.SpecialOfferTimer.text);
+    }
+
+    static void ShowTutorial(GunBuyStoreTutorial tutorial)
+    {
+        GameObject pointer = new[] { tutorial.WelcomeDialogue, tutorial.GunSelection, tutorial.GunBuy, tutorial.GunBuyConfirmation, tutorial.GunEquip, tutorial.Play }.FirstOrDefault(step => step.activeSelf);
+        Print("Store tutorial", pointer ? pointer.name + " shown" : "nothing shown");
     }
 
     static void ShowGun(NewStoreScript store)
@@ -150,10 +174,10 @@ public static class Program
     }
 
     /// <summary>
-    /// The gameplay's part: the mission is begun, played and won, and its outcome handed to the
-    /// results screen.
+    /// The gameplay's part: the mission is begun, played and won or lost, and its outcome handed to
+    /// the results screen.
     /// </summary>
-    static LevelWinFail PlayMission(int headShots, int shots, float seconds)
+    static LevelWinFail PlayMission(int headShots, int shots, float seconds, bool lost)
     {
         Print("Mission " + Constants.Selected_Level, "Started");
         Constants.BeginPressed = true;
@@ -166,13 +190,14 @@ public static class Program
         Constants.Level_XP = data.MinimumXP;
         Constants.HeadShots = headShots;
         Constants.Bullet_Fired = shots;
-        Constants.isGameOver = false;
-        GameObject.Find("Level1").transform.FindChild("LevelWinFail").gameObject.SetActive(true);
+        Constants.isGameOver = lost;
+        GameObject.Find(Application.loadedLevelName).transform.FindChild("LevelWinFail").gameObject.SetActive(true);
         Engine.Run(6);
         LevelWinFail results = UnityEngine.Object.FindObjectOfType<LevelWinFail>();
         Print("Results", (results.WinTitle.activeSelf ? "Mission complete" : "Mission failed") + " in " + seconds + " s",
             "Cash " + results.CashReward.text + ", time bonus " + results.TimeBonusText.text + ", accuracy " + results.AccuracyText.text + ", headshots " + results.HeadShots.text,
-            "Total " + results.TotalReward.text + ", gems " + results.TotalRewardGems.text, "Blood spill at " + blood.bloodSpill.transform.position);
+            "Total " + results.TotalReward.text + ", gems " + results.TotalRewardGems.text, "Blood spill at " + blood.bloodSpill.transform.position,
+            "Buttons: " + string.Join(", ", new[] { "Menu", "Next", "Retry" }.Where(button => GameObject.Find(button) != null)));
         return results;
     }
 }

@@ -1,6 +1,6 @@
-// The scenes "Menu", "LoadingScene" and "Level1" as the editor would hold them: the objects that the
-// scripts look up by name or field, the level data and blank sprites. Unity's scene files are not
-// written; these builders stand in for them.
+// The scenes "Menu", "LoadingScene", "Level1" and "Level2" as the editor would hold them: the objects
+// that the scripts look up by name or field, the level data and blank sprites. Unity's scene files
+// are not written; these builders stand in for them.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -17,7 +17,8 @@ public static class Scenes
     {
         Engine.Scenes["Menu"] = Menu;
         Engine.Scenes["LoadingScene"] = LoadingScene;
-        Engine.Scenes["Level1"] = Level1;
+        Engine.Scenes["Level1"] = Level;
+        Engine.Scenes["Level2"] = Level;
     }
 
     /// <summary>
@@ -162,7 +163,10 @@ public static class Scenes
         levels._3DModelsCameras = Children("BossCamera", levels.transform, BossLevels);
         levels.GunsModels = Children("GunModel", levels.transform, STATCONSTANTS.GunNames.Length);
         levels.RewardGuns = Children("RewardGun", levels.transform, STATCONSTANTS.GunNames.Length);
+        foreach (GameObject gun in levels.RewardGuns) gun.SetActive(false);
         Wire(levels);
+        levels.BossLockedButton.SetActive(false);
+        levels.EndlessLockedButton.SetActive(false);
         levels.CongratsPanel.gameObject.AddComponent<CongratsPanel>();
         levels.missionTutorialManager.PlayButtonPointer.SetActive(false);
 
@@ -186,9 +190,12 @@ public static class Scenes
         root.SetActive(true);
     }
 
-    public static void Level1()
+    /// <summary>
+    /// A level scene, its root named after the scene that is loaded.
+    /// </summary>
+    public static void Level()
     {
-        GameObject root = Root("Level1");
+        GameObject root = Root(Application.loadedLevelName);
         Transform level = root.transform;
         MouseLook player = Add<MouseLook>("Player", level);
         Episodes("Episodes", level, false);
@@ -205,12 +212,14 @@ public static class Scenes
         LevelWinFail winFail = results.AddComponent<LevelWinFail>();
         GameObject bottomBar = Make("BottomBar", results.transform);
         bottomBar.AddComponent<HorizontalLayoutGroup>();
-        foreach (string button in new[] { "Menu", "Next", "Retry" })
+        Transform[] buttons = new[] { "Menu", "Next", "Retry" }.Select(button => Add<Button>(button, bottomBar.transform).transform).ToArray();
+        foreach (Transform button in buttons)
         {
-            Add<Button>(button, bottomBar.transform).GetComponent<RectTransform>().sizeDelta = new Vector2(220, 90);
+            button.GetComponent<RectTransform>().sizeDelta = new Vector2(220, 90);
         }
-        winFail.WinContextComponents = new[] { Make("WinContext", results.transform).transform };
-        winFail.FailContextComponents = new[] { Make("FailContext", results.transform).transform };
+        winFail.MenuButton = buttons[0].gameObject;
+        winFail.WinContextComponents = new[] { Make("WinContext", results.transform).transform, buttons[1] };
+        winFail.FailContextComponents = new[] { Make("FailContext", results.transform).transform, buttons[2] };
         winFail.ControlScript = player;
         winFail.HudItems = Make("HUD", level);
         winFail.GameItems = Make("GameItems", level);

@@ -76,11 +76,11 @@ public static class Constants
     }
 
     /// <summary>
-    /// The first gun is unlocked from the start.
+    /// Every gun starts locked; the store's tutorial has the first one bought.
     /// </summary>
     public static bool getIsGunUnLocked(int gun)
     {
-        return PlayerPrefs.GetInt("GunUnlocked" + gun, gun == 0 ? 1 : 0) == 1;
+        return PlayerPrefs.GetInt("GunUnlocked" + gun) == 1;
     }
 
     public static void setIsGunUnLocked(int gun, bool unlocked)

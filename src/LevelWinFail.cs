@@ -111,8 +111,8 @@ public class LevelWinFail : MonoBehaviour
 
     /// <summary>
     /// Next and Retry are sized and placed by hand, because the layout group is turned off first in
-    /// Start. Both read the Menu rect, so Menu must exist whenever Next or Retry does. Next and
-    /// Retry share one position, so only one of them is expected to be shown.
+    /// Start. Both take the Menu button's size through MenuButton, which a tutorial win may hide. Next
+    /// and Retry share one position, so only one of them is expected to be shown.
     /// </summary>
     void SetPos()
     {
@@ -127,8 +127,8 @@ public class LevelWinFail : MonoBehaviour
             RectTransform rect = GameObject.Find("Next").GetComponent<RectTransform>();
             //子物体被设置了layout,不会改变大小
             
-            var tmp = GameObject.Find("Menu").GetComponent<RectTransform>().rect.width;
-            var tm1 = GameObject.Find("Menu").GetComponent<RectTransform>().rect.height;
+            var tmp = MenuButton.GetComponent<RectTransform>().rect.width;
+            var tm1 = MenuButton.GetComponent<RectTransform>().rect.height;
 
             rect.sizeDelta = new Vector2(tmp, tm1);
             //手动设置位置
@@ -142,8 +142,8 @@ public class LevelWinFail : MonoBehaviour
             RectTransform rect = GameObject.Find("Retry").GetComponent<RectTransform>();
             //子物体被设置了layout,不会改变大小
             //手动设置大小
-            var tmp = GameObject.Find("Menu").GetComponent<RectTransform>().rect.width;
-            var tm1 = GameObject.Find("Menu").GetComponent<RectTransform>().rect.height;
+            var tmp = MenuButton.GetComponent<RectTransform>().rect.width;
+            var tm1 = MenuButton.GetComponent<RectTransform>().rect.height;
 
             rect.sizeDelta = new Vector2(tmp, tm1);
             //手动设置位置

@@ -4,7 +4,7 @@
 public static class STATCONSTANTS
 {
     public static readonly string[] GunNames = { "Hunter Bolt", "Ranger Semi Auto Rifle", "Golden Eagle", "Marksman Heavy Barrel Long Range Rifle", "Night Hawk" };
-    public static readonly int[] GunPrices = { 0, 150, 40, 900, 80 };
+    public static readonly int[] GunPrices = { 100, 150, 40, 900, 80 };
     public static readonly int[] gunPurchasePriceType = { 1, 1, 2, 1, 2 };
 
     public static readonly int[] GunMinDamage = { 20, 30, 45, 50, 60 };

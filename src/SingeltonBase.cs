@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// One instance of T: the live one, else the one in the scene, else a new one kept across scene loads.
+/// One instance of T: the live one, else the one in the scene, else a new one kept across scene loads,
+/// on an object whose name no scene object uses.
 /// </summary>
 public class SingeltonBase<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -17,7 +18,7 @@ public class SingeltonBase<T> : MonoBehaviour where T : MonoBehaviour
             }
             if (instance == null)
             {
-                GameObject go = new GameObject(typeof(T).Name);
+                GameObject go = new GameObject("(singleton) " + typeof(T).Name);
                 instance = go.AddComponent<T>();
                 DontDestroyOnLoad(go);
             }

@@ -39,6 +39,32 @@ public abstract class GameTest
         Engine.Step();
     }
 
+    /// <summary>
+    /// Plays mission `level` in Level1 for `seconds` and shows the results as gameplay leaves them.
+    /// </summary>
+    protected static LevelWinFail Finish(int level, bool lost, float seconds = 25)
+    {
+        Load("Level1");
+        Engine.Run(seconds);
+        Constants.Selected_Level = level;
+        LevelInfoManager.Instance.SelectedSniperLevel = level;
+        return ShowResults(lost);
+    }
+
+    /// <summary>
+    /// The gameplay's outcome in the loaded level, after 10 shots with 3 headshots: the results show.
+    /// </summary>
+    protected static LevelWinFail ShowResults(bool lost)
+    {
+        Constants.CashReward = 200;
+        Constants.Level_XP = 150;
+        Constants.HeadShots = 3;
+        Constants.Bullet_Fired = 10;
+        Constants.isGameOver = lost;
+        GameObject.Find(Application.loadedLevelName).transform.FindChild("LevelWinFail").gameObject.SetActive(true);
+        return Find<LevelWinFail>();
+    }
+
     protected static T Find<T>() where T : UnityEngine.Object
     {
         return UnityEngine.Object.FindObjectOfType<T>();

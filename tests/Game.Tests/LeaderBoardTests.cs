@@ -35,6 +35,28 @@ public class LeaderBoardTests : GameTest
     }
 
     [Fact]
+    public void TopScoresStillLoadsAfterAResultsScreen()
+    {
+        LeaderBoardManager manager = LeaderBoardManager.Instance;
+        foreach (int score in new[] { 500, 300, 100, 40, 20 })
+        {
+            PlayGamesPlatform.Instance.AddPlayer(manager.leaderboard, "id" + score, "Rival" + score, score);
+        }
+        LevelWinFail results = Finish(5, false);
+        Engine.Run(6);
+        results.OnMainMenu();
+        Engine.Run(Engine.AsyncLoadSeconds + 0.1f);
+        Assert.Equal("Menu", Application.loadedLevelName);
+
+        manager.TopScores();
+        Engine.Run(1.1f);
+        Assert.Equal(new[] { 500, 300, 100, 48, 40 }, manager.getUsersData().ConvertAll(u => u.score));
+        Assert.Equal(4, manager.getPlayerData().rank);
+        Assert.Equal(48, manager.getPlayerData().score);
+        Assert.True(manager.isLeaderBoardReady);
+    }
+
+    [Fact]
     public void GetPlayerScoreReadsTheNewRank()
     {
         LeaderBoardManager manager = BoardWithThreePlayers();

@@ -3,24 +3,6 @@ using Xunit;
 
 public class ResultsScreenTests : GameTest
 {
-    /// <summary>
-    /// Plays mission `level` in Level1 for `seconds` and shows the results as gameplay leaves them.
-    /// </summary>
-    static LevelWinFail Finish(int level, bool lost, float seconds = 25)
-    {
-        Load("Level1");
-        Engine.Run(seconds);
-        Constants.Selected_Level = level;
-        LevelInfoManager.Instance.SelectedSniperLevel = level;
-        Constants.CashReward = 200;
-        Constants.Level_XP = 150;
-        Constants.HeadShots = 3;
-        Constants.Bullet_Fired = 10;
-        Constants.isGameOver = lost;
-        GameObject.Find("Level1").transform.FindChild("LevelWinFail").gameObject.SetActive(true);
-        return Find<LevelWinFail>();
-    }
-
     [Fact]
     public void WinShowsRewardsAndCreditsThemAfterTheServerReplies()
     {

@@ -125,11 +125,18 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void GunBuyTutorialWelcomesAndForceStoreOpensTheGunSelection()
+    public void AfterThreeMissionsTheTutorialHasTheFirstGunBoughtAndEquipped()
     {
-        PreferenceManager.setLatestLevel(3);
-        Constants.isComingFromGameplay = true;
-        Load("Menu");
+        Load("Level1");
+        for (int mission = 1; mission <= 3; mission++)
+        {
+            Engine.Run(25);
+            LevelWinFail results = ShowResults(false);
+            Engine.Run(6);
+            results.OnNext();
+            Engine.Run(Engine.AsyncLoadSeconds + 0.1f);
+        }
+        Assert.Equal("Menu", Application.loadedLevelName);
         GunBuyStoreTutorial tutorial = Find<GunBuyStoreTutorial>();
         NewStoreScript store = Find<NewStoreScript>();
         Engine.Run(2.8f);
@@ -142,5 +149,19 @@ public class StoreTests : GameTest
         Assert.Equal(0, store.CategoryScreenUpgrdaesection.CurrentPosition);
         Engine.Run(1.3f);
         Assert.True(tutorial.GunSelection.activeSelf);
+
+        store.onSniperButton(1);
+        Assert.True(tutorial.GunBuy.activeSelf);
+        Assert.True(store.ButtonBuyGun.activeSelf);
+        int cash = ServerPreference.GetCash();
+        store.OnBuyGun();
+        Assert.True(tutorial.GunEquip.activeSelf);
+        Assert.Equal(cash - STATCONSTANTS.GunPrices[0], ServerPreference.GetCash());
+        store.OnSelectGun();
+        Assert.True(tutorial.GunBuyConfirmation.activeSelf);
+        Assert.Equal(0, PreferenceManager.getSelectedGun());
+        store.GunBuyTutorialComplete();
+        Assert.True(tutorial.Play.activeSelf);
+        Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun());
     }
 }
