@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// One instance of T: the live one, else the one in the scene, else a new one kept across scene loads,
-/// on an object whose name no scene object uses.
+/// One instance of T: the live one, else the one in the scene, else a new one kept across scene
+/// loads, on an object whose name no scene object uses.
 /// </summary>
 public class SingeltonBase<T> : MonoBehaviour where T : MonoBehaviour
 {
