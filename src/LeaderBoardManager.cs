@@ -201,20 +201,17 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
             Debug.Log("LB user profiles found");
             for (int a = 0; a < uProfiles.Length; a++)
             {
-                // A profile whose id matches the player fills only player.name and is not matched
-                // against the top list.
+                // A profile whose id matches the player fills player.name, and its row in the top
+                // list as well.
                 if (uProfiles[a].id == player.id)
                 {
                     player.name = uProfiles[a].userName;
                 }
-                else
+                for (int b = 0; b < users.Count; b++)
                 {
-                    for (int b = 0; b < users.Count; b++)
+                    if (users[b].id == uProfiles[a].id)
                     {
-                        if (users[b].id == uProfiles[a].id)
-                        {
-                            users[b].name = uProfiles[a].userName;
-                        }
+                        users[b].name = uProfiles[a].userName;
                     }
                 }
             }

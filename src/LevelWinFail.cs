@@ -298,8 +298,8 @@ public class LevelWinFail : MonoBehaviour
         if (EnergyManager.HasEnoughEnergyToPlay())
         {
             // A retry first asks the server to start the mission. Energy is spent only after
-            // Success. A NotEnoughEnergy reply falls through to OnNext. Any other reply calls
-            // OnRetry again, which shows another ad and resets state again before resending.
+            // Success. A NotEnoughEnergy reply falls through to OnNext. Any other reply leaves the
+            // results screen up, so the player may press Retry again.
             ServerCallHandler.SyncMissionStart(this, EnergyManager.EnergyValue, HealthManager.HealthValue, 3f, 1, Constants.Selected_Level, (ServerConstants.ResponceStatusCodes code, string msg) =>
             {
                 switch (code)
@@ -316,7 +316,6 @@ public class LevelWinFail : MonoBehaviour
                         break;
 
                     default:
-                        OnRetry();
                         break;
                 }
             });

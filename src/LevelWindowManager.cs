@@ -279,8 +279,11 @@ public class LevelWindowManager : MonoBehaviour
     {
         ts = SingeltonBase<SmartDiscountManager>.Instance.RemainingOfferTime();
         // Days, hours, minutes and seconds, each padded to two digits. 1 day, 2 h, 3 min and 4 s
-        // shows as "01:02:03:04".
-        SpecialOfferTimer.text = string.Format("{0:00}:{1:00}:{2:00}:{3:00}", ts.Days, ts.Hours, ts.Minutes, ts.Seconds);
+        // shows as "01:02:03:04". With no offer gun, the "--:--" marker stays.
+        if (SingeltonBase<SmartDiscountManager>.Instance.GunFound != 0)
+        {
+            SpecialOfferTimer.text = string.Format("{0:00}:{1:00}:{2:00}:{3:00}", ts.Days, ts.Hours, ts.Minutes, ts.Seconds);
+        }
 
         if (ts.TotalSeconds <= 0)
         {
@@ -733,13 +736,14 @@ public class LevelWindowManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The scale is reset to one before the pulse, so it always runs from 1 to 2 and back, 0.5 s
-    /// each way, looping until stopped elsewhere.
+    /// The running pulse is cancelled and the scale reset to one, so the pulse always runs from 1
+    /// to 2 and back, 0.5 s each way, looping until the next call cancels it.
     /// </summary>
     public void UpdateSpecialOfferTextes(SmartDiscountManager.DiscountedGunData discountedGunData)
     {
         OriginalPriceText.text = discountedGunData.OriginalPrice.ToString();
         DiscountedPriceText.text = discountedGunData.DiscountedPrice.ToString();
+        LeanTween.cancel(DiscountedPriceText.gameObject);
         DiscountedPriceText.transform.localScale = Vector3.one;
         LeanTween.scale(DiscountedPriceText.gameObject, Vector2.one * 2, 0.5f).setLoopPingPong();
         DiscountText.text = discountedGunData.DiscountPercentage.ToString() + "%";

@@ -391,7 +391,7 @@ public class NewStoreScript : MonoBehaviour {
 			ButtonquipGun.gameObject.SetActive (true);
 			ButtonBuyGun.gameObject.SetActive (false);
 			//Check if selected as equipped
-			if ( PreferenceManager.getSelectedGun() == index) {
+			if ( PreferenceManager.getSelectedGun() == index+1) {
 				ButtonquipGun.gameObject.SetActive (false);
 				EquippedTag.gameObject.SetActive (true);
 			}
@@ -501,7 +501,7 @@ public class NewStoreScript : MonoBehaviour {
 		// Only an unlocked gun is equipped. For a locked one, only the tutorial step above runs.
 		if (Constants.getIsGunUnLocked( gunMoveCounter)) {
 			//Prefs All Ok!
-			PreferenceManager.setSelectedGun(gunMoveCounter);
+			PreferenceManager.setSelectedGun(gunMoveCounter+1);
 
 			MenuScript.OnBackButtonPressed();
 		}
@@ -626,6 +626,8 @@ public class NewStoreScript : MonoBehaviour {
 		AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
 		obj_Activity.Call("Debug");
+		obj_Activity.Dispose();
+		cls_UnityPlayer.Dispose();
 	}
 	
 	void updateAfterBuying(bool GunIsGoldPurchase){

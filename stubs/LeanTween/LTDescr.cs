@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class LTDescr
 {
-    private readonly GameObject target;
+    internal readonly GameObject target;
     private Vector3 from, to;
     private readonly float time;
     private readonly bool scales;

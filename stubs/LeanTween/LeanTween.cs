@@ -17,6 +17,14 @@ public static class LeanTween
         return Add(new LTDescr(target, target.transform.localPosition, to, time, false));
     }
 
+    /// <summary>
+    /// Stops the target's tweens where they are, without their callbacks.
+    /// </summary>
+    public static void cancel(GameObject target)
+    {
+        tweens.RemoveAll(tween => tween.target == target);
+    }
+
     static LTDescr Add(LTDescr tween)
     {
         tweens.Add(tween);

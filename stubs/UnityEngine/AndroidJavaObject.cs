@@ -2,7 +2,7 @@
 // a call is written to the log and does nothing else.
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : System.IDisposable
     {
         private readonly string className;
 
@@ -14,6 +14,13 @@ namespace UnityEngine
         public void Call(string methodName, params object[] args)
         {
             Debug.Log("Android: " + methodName + "(" + string.Join(", ", args) + ")");
+        }
+
+        /// <summary>
+        /// Releases the Java side's reference; this side holds none.
+        /// </summary>
+        public void Dispose()
+        {
         }
 
         public T GetStatic<T>(string fieldName) where T : AndroidJavaObject

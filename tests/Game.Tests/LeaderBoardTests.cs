@@ -25,7 +25,7 @@ public class LeaderBoardTests : GameTest
         Engine.Run(0.2f);
 
         List<UserData> users = manager.getUsersData();
-        Assert.Equal(new[] { "Alpha", "Bravo", "", "Charlie" }, users.ConvertAll(u => u.name));
+        Assert.Equal(new[] { "Alpha", "Bravo", "Player", "Charlie" }, users.ConvertAll(u => u.name));
         Assert.Equal(new[] { 500, 300, 200, 100 }, users.ConvertAll(u => u.score));
         Assert.Equal(new[] { 1, 2, 3, 4 }, users.ConvertAll(u => u.rank));
         Assert.Equal("Player", manager.getPlayerData().name);

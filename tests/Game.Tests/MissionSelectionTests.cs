@@ -118,7 +118,7 @@ public class MissionSelectionTests : GameTest
 
         Assert.Equal(5, ServerPreference.GetGold());
         Assert.True(Constants.getIsGunUnLocked(2));
-        Assert.Equal(2, PreferenceManager.getSelectedGun());
+        Assert.Equal(3, PreferenceManager.getSelectedGun());
         Assert.Equal("Night Hawk", SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunName);
         Assert.True(levels.RewardGuns[2].activeSelf);
         Assert.Equal(LevelInfoManager.LevelType.Missions, LevelInfoManager.Instance.SelectedLevelType);

@@ -62,6 +62,13 @@ public class ResultsScreenTests : GameTest
     {
         LevelWinFail results = Finish(5, true);
         Engine.Run(2);
+        ServerCallHandler.NextAnswer = ServerConstants.ResponceStatusCodes.Failure;
+        results.OnRetry();
+        Engine.Run(0.2f);
+        Assert.Equal(1, LogCount("Ad: interstitial"));
+        Assert.Equal("Level1", Application.loadedLevelName);
+        Assert.Equal(EnergyManager.MaxEnergy, EnergyManager.EnergyValue);
+
         results.OnRetry();
         Engine.Run(0.2f);
 

@@ -98,8 +98,16 @@ public class StoreTests : GameTest
 
         Constants.setIsGunUnLocked(1, true);
         store.OnSelectGun();
-        Assert.Equal(1, PreferenceManager.getSelectedGun());
+        Assert.Equal(2, PreferenceManager.getSelectedGun());
         Assert.Equal(1, store.CategoryScreenUpgrdaesection.CurrentPosition);
+
+        Constants.setIsGunUnLocked(2, true);
+        store.onSniperButton(3);
+        Assert.False(store.EquippedTag.activeSelf);
+        Assert.True(store.ButtonquipGun.activeSelf);
+        store.onSniperButton(2);
+        Assert.True(store.EquippedTag.activeSelf);
+        Assert.False(store.ButtonquipGun.activeSelf);
     }
 
     [Fact]
@@ -159,7 +167,7 @@ public class StoreTests : GameTest
         Assert.Equal(cash - STATCONSTANTS.GunPrices[0], ServerPreference.GetCash());
         store.OnSelectGun();
         Assert.True(tutorial.GunBuyConfirmation.activeSelf);
-        Assert.Equal(0, PreferenceManager.getSelectedGun());
+        Assert.Equal(1, PreferenceManager.getSelectedGun());
         store.GunBuyTutorialComplete();
         Assert.True(tutorial.Play.activeSelf);
         Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun());
