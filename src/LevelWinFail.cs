@@ -116,36 +116,33 @@ public class LevelWinFail : MonoBehaviour
     /// </summary>
     void SetPos()
     {
-        bool a = GameObject.Find("Menu") != null;
-        if (a)
+        if (GameObject.Find("Menu") != null)
         {
             GameObject.Find("Menu").transform.localPosition = new Vector3(-130, 21.5f, 0);
         }
-        bool b = GameObject.Find("Next") != null;
-        if (b)
+        if (GameObject.Find("Next") != null)
         {
             RectTransform rect = GameObject.Find("Next").GetComponent<RectTransform>();
             //子物体被设置了layout,不会改变大小
             
-            var tmp = MenuButton.GetComponent<RectTransform>().rect.width;
-            var tm1 = MenuButton.GetComponent<RectTransform>().rect.height;
+            var width = MenuButton.GetComponent<RectTransform>().rect.width;
+            var height = MenuButton.GetComponent<RectTransform>().rect.height;
 
-            rect.sizeDelta = new Vector2(tmp, tm1);
+            rect.sizeDelta = new Vector2(width, height);
             //手动设置位置
             
             GameObject.Find("Next").transform.localPosition = new Vector3(130, 62.5f, 0);
 
         }
-        bool c = GameObject.Find("Retry") != null;
-        if (c)
+        if (GameObject.Find("Retry") != null)
         {
             RectTransform rect = GameObject.Find("Retry").GetComponent<RectTransform>();
             //子物体被设置了layout,不会改变大小
             //手动设置大小
-            var tmp = MenuButton.GetComponent<RectTransform>().rect.width;
-            var tm1 = MenuButton.GetComponent<RectTransform>().rect.height;
+            var width = MenuButton.GetComponent<RectTransform>().rect.width;
+            var height = MenuButton.GetComponent<RectTransform>().rect.height;
 
-            rect.sizeDelta = new Vector2(tmp, tm1);
+            rect.sizeDelta = new Vector2(width, height);
             //手动设置位置
             GameObject.Find("Retry").transform.localPosition = new Vector3(130, 62.5f, 0);
         }
@@ -252,11 +249,10 @@ public class LevelWinFail : MonoBehaviour
         Constants.isComingFromLevels = true;
         ShowAdd();
         Constants.reset();
-        int zero = 0;
-        Constants.Total_Dragons = zero;
-        Constants.KIll_count_dragons = zero;
-        Constants.WingShots = zero;
-        Constants.HeadShots = zero;
+        Constants.Total_Dragons = 0;
+        Constants.KIll_count_dragons = 0;
+        Constants.WingShots = 0;
+        Constants.HeadShots = 0;
 
         if (!PreferenceManager.getGameTutorialShowin())
         {
@@ -282,11 +278,10 @@ public class LevelWinFail : MonoBehaviour
     {
         ShowAdd();
         Constants.reset();
-        int zero = 0;
-        Constants.Total_Dragons = zero;
-        Constants.KIll_count_dragons = zero;
-        Constants.WingShots = zero;
-        Constants.HeadShots = zero;
+        Constants.Total_Dragons = 0;
+        Constants.KIll_count_dragons = 0;
+        Constants.WingShots = 0;
+        Constants.HeadShots = 0;
 
         // The Retry marker is appended only once per event flow, so repeated retries do not grow
         // the string.
@@ -337,11 +332,10 @@ public class LevelWinFail : MonoBehaviour
 
         ShowAdd();
         Constants.reset();
-        int zero = 0;
-        Constants.Total_Dragons = zero;
-        Constants.KIll_count_dragons = zero;
-        Constants.WingShots = zero;
-        Constants.HeadShots = zero;
+        Constants.Total_Dragons = 0;
+        Constants.KIll_count_dragons = 0;
+        Constants.WingShots = 0;
+        Constants.HeadShots = 0;
 
         if (!PreferenceManager.getGameTutorialShowin())
         {
@@ -583,10 +577,9 @@ public class LevelWinFail : MonoBehaviour
             HeadShots.text = "0";
             TotalReward.text = "0";
             TotalRewardGems.text = "0";
-            int zero = 0;
-            xp = zero;
+            xp = 0;
 
-            cash = zero;
+            cash = 0;
             CashReward.text = cash.ToString();
         }
         else
