@@ -425,14 +425,14 @@ public class LevelWinFail : MonoBehaviour
         {
             isTutorialMission = true;
         }
-        else if (Constants.Selected_Level - 1 >= 3) //game play tutorial
+        else if (Constants.Selected_Level >= 4) //game play tutorial
         {
             isTutorialMission = false;
         }
 
         // Selected_Level 1 is the first mission. Finishing it marks the movement tutorial and the
         // menu tutorial as done, gives no xp and logs tutorial completion once.
-        if (Constants.Selected_Level - 1 == 0 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayMovementTutorial())
+        if (Constants.Selected_Level == 1 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayMovementTutorial())
         {
             Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayMovementTutorial(true);
             Sniper3DTutorialPreferenceManager.SetHasBeenThroughMenuTutorial(true);
@@ -453,7 +453,7 @@ public class LevelWinFail : MonoBehaviour
             Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial3(true);
         }
 
-        if (Constants.Selected_Level - 1 == 1 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial())
+        if (Constants.Selected_Level == Sniper3DGameplayTutorialManager.ZoomShootTutorialNum && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial())
         {
             Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
         }
