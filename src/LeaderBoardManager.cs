@@ -80,7 +80,6 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
         // Cleared before the sign-in check, so an unauthenticated call leaves the list empty.
         users.Clear();
 
-        List<string> temp = new List<string>();
         if (Social.localUser.authenticated)
         {
             // The callback runs later, so the list and the player fields fill in some time after
@@ -97,16 +96,12 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
 
                           for (int a = 0; a < data.Scores.Length; a++)
                           {
-                              int temp_score = (int)data.Scores[a].value;
-                              int temp_rank = data.Scores[a].rank;
-                              string temp_id = data.Scores[a].userID;
-
                               UserData user = new UserData();
 
                               user.name = string.Empty;
-                              user.rank = temp_rank;
-                              user.score = temp_score;
-                              user.id = temp_id;
+                              user.rank = data.Scores[a].rank;
+                              user.score = (int)data.Scores[a].value;
+                              user.id = data.Scores[a].userID;
 
                               users.Add(user);
 
@@ -155,13 +150,12 @@ public class LeaderBoardManager : SingeltonBase<LeaderBoardManager>
                     if (data.Valid)
                     {
                         Debug.Log("LB user score data valid");
-                        string m_id = data.PlayerScore.userID;
-                        player.rank = (int)data.PlayerScore.rank;
+                        player.rank = data.PlayerScore.rank;
                         player.score = (int)data.PlayerScore.value;
                         player.id = data.PlayerScore.userID;
 
 
-                        Social.LoadUsers(new[] { m_id }, (profiles) =>
+                        Social.LoadUsers(new[] { player.id }, (profiles) =>
                         {
                             Debug.Log("LB Profile : " + profiles.Length);
                             if (profiles.Length > 0)
