@@ -197,9 +197,9 @@ public class NewStoreScript : MonoBehaviour {
 			DamageText.text = SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunDamage.ToString();
 			ClipSize.text = SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunClipSize.ToString();
 		}
-		// The float casts keep integer division from truncating. For example, stability 45 with a
-		// max of 90 fills the bar to 0.5.
-		StabilityBar.fillAmount = (float) SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunStability / (float) SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunStability;
+		// The float casts keep integer division from truncating. For example, damage 45 with a max
+		// of 90 fills the bar to 0.5.
+		StabilityBar.fillAmount = SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunStability / SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunStability;
 		ZoomBar.fillAmount = SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunZoom / SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunZoom;
 		DamageBar.fillAmount = (float) SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunDamage / (float) SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunDamage;
 		ClipSizeBar.fillAmount = (float) SingeltonBase<LoadGunData>.Instance.GunDataList[index].GunClipSize / (float) SingeltonBase<LoadGunData>.Instance.GunDataList[index].maxGunClipSize;
@@ -226,9 +226,9 @@ public class NewStoreScript : MonoBehaviour {
 		SniperGunSection.localPosition = new Vector3( 0f, SniperGunSection.localPosition.y, SniperGunSection.localPosition.z);
 
 		if(!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorial()){
-			Sniper3DMenuTutorialManager mmm = GameObject.FindObjectOfType<Sniper3DMenuTutorialManager>();
-			if(mmm){
-				mmm.ForceWeaponSwipe();
+			Sniper3DMenuTutorialManager menuTutorialManager = GameObject.FindObjectOfType<Sniper3DMenuTutorialManager>();
+			if(menuTutorialManager){
+				menuTutorialManager.ForceWeaponSwipe();
 			}
 		}
 
