@@ -9,7 +9,7 @@ public class GetMoreEnergyScript : MonoBehaviour {
 
 	void Start () {
 		// Hands this panel's tween to the menu manager so it can open and close it.
-		SingeltonBase <MainMenuManager> .Instance.Energy = GetComponent <AnimateTweenUsingPositionArray>();;
+		SingeltonBase <MainMenuManager> .Instance.Energy = GetComponent <AnimateTweenUsingPositionArray>();
 	}
     
 	void Update () {

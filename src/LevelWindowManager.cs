@@ -552,8 +552,6 @@ public class LevelWindowManager : MonoBehaviour
     /// </summary>
     public void SetLatestLevel()
     {
-        int flag = SingeltonBase<LevelInfoManager>.Instance.SetPreferenceForOldPlayers;
-
         if (isFirstTime)
         {
             if (SingeltonBase<LevelInfoManager>.Instance.SetPreferenceForOldPlayers == 0)
